@@ -1,0 +1,106 @@
+namespace ActivationAPI
+{
+    using System;
+    using System.Resources;
+    using System.Runtime.InteropServices;
+    using System.Security;
+
+    public partial class Activate : IDisposable
+    {
+        private string lastError;
+        private unsafe void* myHaspHandle;
+
+        public unsafe Activate()
+        {
+            // The handle starts null; both Dispose and ReleaseHandle pass this field to
+            // hasp_act_release as it stands.
+            myHaspHandle = null;
+        }
+
+        private unsafe void ReleaseHandle()
+        {
+            Module1.hasp_act_release(myHaspHandle);
+            return;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool setCommonOption(string user, string pass)
+        {
+            string xml = "<?xml version=\"1.0\" encoding=\"UTF-8\"?>";
+            xml += "<option>";
+            xml += "   <server_connection>";
+            xml += "      <proxy>";
+            // SecurityElement.Escape turns <, >, &, quotes and apostrophes into entities, so user
+            // and password text cannot alter the XML structure.
+            xml += "         <user>" + SecurityElement.Escape(user) + "</user>";
+            xml += "         <password>" + SecurityElement.Escape(pass) + "</password>";
+            xml += "      </proxy>";
+            xml += "   </server_connection>";
+            xml += "</option>";
+            return setOption(xml);
+        }
+
+        public string getLastError()
+        {
+            ResourceManager resource_manager = new ResourceManager("MyStrings", typeof(Activate).Assembly);
+            return lastError;
+        }
+
+        private unsafe string CString2String(sbyte* input)
+        {
+            sbyte* res;
+            // An empty C string (first byte zero) returns null, not an empty string.
+            string str = null;
+            sbyte ch;
+            sbyte item = input[0];
+            if (item != 0)
+            {
+                ch = item;
+                res = input;
+                do
+                {
+                    str = str + (char) ch;
+                    res = res + 1;
+                    ch = res[0];
+                }
+                while (ch != 0);
+            }
+            return str;
+        }
+
+        private unsafe void String2CString(string input, sbyte* output)
+        {
+            // The caller's buffer must hold input.Length + 1 bytes, because a terminating zero is
+            // always written.
+            int num = 0;
+            if (0 < input.Length)
+            {
+                do
+                {
+                    // The cast keeps only the low 8 bits of each UTF-16 char.
+                    output[num] = (sbyte) input[num];
+                    num++;
+                }
+                while (num < input.Length);
+            }
+            output[num] = 0;
+            return;
+        }
+
+        protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            // The native release runs only when disposing is true, which is the call made from
+            // Dispose().
+            if (disposing)
+            {
+                Module1.hasp_act_release(myHaspHandle);
+            }
+        }
+
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+}

@@ -1,0 +1,27 @@
+namespace std
+{
+    using System.Runtime.CompilerServices;
+    using Microsoft.VisualC;
+
+    [NativeCppClass, MiscellaneousBits(0x40), DebugInfoInPDB]
+    internal struct NativeCopyOperator
+    {
+        [SpecialName]
+        public static unsafe void CopyValue(NativeCopyOperator* lhs, NativeCopyOperator* rhs)
+        {
+            // Forwards to Module1.mg; both pointers must reference valid native objects.
+            Module1.mg(lhs, rhs);
+        }
+    }
+
+    [NativeCppClass, DebugInfoInPDB, MiscellaneousBits(0x40)]
+    internal struct NativeMoveOperator
+    {
+        [SpecialName]
+        public static unsafe void MoveValue(NativeMoveOperator* lhs, NativeMoveOperator* rhs)
+        {
+            // Forwards to Module1.mh; both pointers must reference valid native objects.
+            Module1.mh(lhs, rhs);
+        }
+    }
+}
