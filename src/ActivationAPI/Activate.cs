@@ -40,6 +40,19 @@ namespace ActivationAPI
             return setOption(xml);
         }
 
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool setOption(string xml)
+        {
+            sbyte* buffer = stackalloc sbyte[xml.Length + 1];
+            String2CString(xml, buffer);
+            ReleaseHandle();
+            void* info = null;
+            int status = Module1.hasp_act_set_option(buffer, &info);
+            myHaspHandle = info;
+            lastError = CString2String((sbyte*) info);
+            return status == 0;
+        }
+
         public string getLastError()
         {
             ResourceManager resource_manager = new ResourceManager("MyStrings", typeof(Activate).Assembly);
