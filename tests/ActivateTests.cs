@@ -11,6 +11,7 @@ public class ActivateTests
         {
             Assert.True(activate.setCommonOption("proxy<user>", "a&b\"c'd"));
             Assert.Null(activate.getLastError());
+            activate.Dispose();
         }
     }
 
@@ -22,6 +23,8 @@ public class ActivateTests
             Assert.False(activate.setOption("<option>"));
             string message = Assert.Throws<XmlException>(() => new XmlDocument().LoadXml("<option>")).Message;
             Assert.Equal(message, activate.getLastError());
+            Assert.False(activate.setOption("<café></option>"));
+            Assert.All(activate.getLastError(), c => Assert.True(c <= '\u00FF'));
             Assert.True(activate.setCommonOption("user", "pass"));
             Assert.Null(activate.getLastError());
         }

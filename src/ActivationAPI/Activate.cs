@@ -72,7 +72,7 @@ namespace ActivationAPI
                 res = input;
                 do
                 {
-                    str = str + (char) ch;
+                    str = str + (char) (byte) ch;
                     res = res + 1;
                     ch = res[0];
                 }
@@ -103,10 +103,11 @@ namespace ActivationAPI
         protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // The native release runs only when disposing is true, which is the call made from
-            // Dispose().
+            // Dispose(); the handle is cleared so that a second Dispose releases nothing.
             if (disposing)
             {
                 Module1.hasp_act_release(myHaspHandle);
+                myHaspHandle = null;
             }
         }
 
