@@ -25,12 +25,12 @@ internal static unsafe class Module1
         Marshal.FreeHGlobal((System.IntPtr) info);
     }
 
-    internal static void mg(std.NativeCopyOperator* lhs, std.NativeCopyOperator* rhs)
+    internal static void copy_value(std.NativeCopyOperator* lhs, std.NativeCopyOperator* rhs)
     {
         *lhs = *rhs;
     }
 
-    internal static void mh(std.NativeMoveOperator* lhs, std.NativeMoveOperator* rhs)
+    internal static void move_value(std.NativeMoveOperator* lhs, std.NativeMoveOperator* rhs)
     {
         *lhs = *rhs;
     }

@@ -9,8 +9,8 @@ namespace std
         [SpecialName]
         public static unsafe void CopyValue(NativeCopyOperator* lhs, NativeCopyOperator* rhs)
         {
-            // Forwards to Module1.mg; both pointers must reference valid native objects.
-            Module1.mg(lhs, rhs);
+            // Forwards to Module1.copy_value; both pointers must reference valid native objects.
+            Module1.copy_value(lhs, rhs);
         }
     }
 
@@ -20,8 +20,8 @@ namespace std
         [SpecialName]
         public static unsafe void MoveValue(NativeMoveOperator* lhs, NativeMoveOperator* rhs)
         {
-            // Forwards to Module1.mh; both pointers must reference valid native objects.
-            Module1.mh(lhs, rhs);
+            // Forwards to Module1.move_value; both pointers must reference valid native objects.
+            Module1.move_value(lhs, rhs);
         }
     }
 }
