@@ -1,7 +1,6 @@
 namespace ActivationAPI
 {
     using System;
-    using System.Resources;
     using System.Runtime.InteropServices;
     using System.Security;
 
@@ -55,7 +54,6 @@ namespace ActivationAPI
 
         public string getLastError()
         {
-            ResourceManager resource_manager = new ResourceManager("MyStrings", typeof(Activate).Assembly);
             return lastError;
         }
 
