@@ -19,7 +19,6 @@ namespace ActivationAPI
         private unsafe void ReleaseHandle()
         {
             Module1.hasp_act_release(myHaspHandle);
-            return;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -59,20 +58,18 @@ namespace ActivationAPI
 
         private unsafe string CString2String(sbyte* input)
         {
-            sbyte* res;
+            sbyte* cursor;
             // An empty C string (first byte zero) returns null, not an empty string.
             string str = null;
-            sbyte ch;
-            sbyte item = input[0];
-            if (item != 0)
+            sbyte ch = input[0];
+            if (ch != 0)
             {
-                ch = item;
-                res = input;
+                cursor = input;
                 do
                 {
                     str = str + (char) (byte) ch;
-                    res = res + 1;
-                    ch = res[0];
+                    cursor = cursor + 1;
+                    ch = cursor[0];
                 }
                 while (ch != 0);
             }
@@ -83,19 +80,18 @@ namespace ActivationAPI
         {
             // The caller's buffer must hold input.Length + 1 bytes, because a terminating zero is
             // always written.
-            int num = 0;
+            int index = 0;
             if (0 < input.Length)
             {
                 do
                 {
                     // The cast keeps only the low 8 bits of each UTF-16 char.
-                    output[num] = (sbyte) input[num];
-                    num++;
+                    output[index] = (sbyte) input[index];
+                    index++;
                 }
-                while (num < input.Length);
+                while (index < input.Length);
             }
-            output[num] = 0;
-            return;
+            output[index] = 0;
         }
 
         protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
